@@ -97,7 +97,7 @@ public class GameStart : MonoBehaviour {
 			Wave3.SetActive (true);
 			wavenumber.text = "3";
 			enemyNumber.text = "0/5";
-			Debug.Log ("Wave 2 is active ");
+			Debug.Log ("Wave 3 is active");
 			StartCoroutine (waveChangerSound ());
 			WaveChangeMusic = true;
 		}
@@ -117,7 +117,7 @@ public class GameStart : MonoBehaviour {
 			Wave4.SetActive (true);
 			wavenumber.text = "4";
 			enemyNumber.text = "0/5";
-			Debug.Log ("Wave 3 is active");
+			Debug.Log ("Wave 4 is active");
 			StartCoroutine (waveChangerSound ());
 			WaveChangeMusic = true;
 		}
