@@ -16,7 +16,7 @@ namespace GoogleMobileAds.Api {
         public AdSize(int width, int height) { }
     }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Top }
 
     public class AdFailedToLoadEventArgs : EventArgs {
         public string Message;
