@@ -41,7 +41,7 @@ namespace UnityEngine {
         public void SetActive(bool value) { active = value; }
 
         public T AddComponent<T>() where T : Component, new() {
-            T component = new T { name = name, gameObject = this };
+            T component = new T { gameObject = this };
             components.Add(component);
             return component;
         }
