@@ -61,14 +61,15 @@ public class GameStart : MonoBehaviour {
 
 	/// <summary>
 	/// Runs every frame, so each branch keys on the exact running total, e.g. 7 dead means waves
-	/// one and two are cleared (3 + 4).
+	/// one and two are cleared (3 + 4). A wave change fires once, while the wave it ends is still
+	/// active, so it also fires when two kills land in one frame.
 	/// </summary>
 	void checkWave() {
 		if (DamageManager.deadEnemies == 1) {
 			enemyNumber.text = "1/3";
 		} else if (DamageManager.deadEnemies == 2) {
 			enemyNumber.text = "2/3";
-		} else if (DamageManager.deadEnemies == 3 && !WaveChangeMusic) {
+		} else if (DamageManager.deadEnemies == 3 && Wave1.activeSelf) {
 			iMove.isRunning = false;
 			Wave1.SetActive (false);
 			Wave2.SetActive (true);
@@ -82,11 +83,9 @@ public class GameStart : MonoBehaviour {
 			enemyNumber.text = "2/4";
 		} else if (DamageManager.deadEnemies == 6) {
 			enemyNumber.text = "3/4";
-			// The flag is cleared one kill before the next transition so that transition can fire
-			// once.
 			WaveChangeMusic = false;
 
-		} else if (DamageManager.deadEnemies == 7 && !WaveChangeMusic) {
+		} else if (DamageManager.deadEnemies == 7 && Wave2.activeSelf) {
 			// OpeningDoor checks this flag together with a count of at least 7 before it rotates
 			// the doors.
 			isopen = false;
@@ -111,7 +110,7 @@ public class GameStart : MonoBehaviour {
 		} else if (DamageManager.deadEnemies == 11) {
 			enemyNumber.text = "4/5";
 			WaveChangeMusic = false;
-		} else if (DamageManager.deadEnemies == 12 && !WaveChangeMusic) {
+		} else if (DamageManager.deadEnemies == 12 && Wave3.activeSelf) {
 			iMove.isRunning = false;
 			Wave3.SetActive (false);
 			Wave4.SetActive (true);
@@ -131,7 +130,7 @@ public class GameStart : MonoBehaviour {
 		} else if (DamageManager.deadEnemies == 16) {
 			enemyNumber.text = "4/5";
 			WaveChangeMusic = false;
-		} else if (DamageManager.deadEnemies == 17 && !WaveChangeMusic) {
+		} else if (DamageManager.deadEnemies == 17 && Wave4.activeSelf) {
 			iMove.isRunning = false;
 			Wave4.SetActive (false);
 			Wave5.SetActive (true);
@@ -151,7 +150,7 @@ public class GameStart : MonoBehaviour {
 		} else if (DamageManager.deadEnemies == 21) {
 			enemyNumber.text = "4/5";
 			WaveChangeMusic = false;
-		} else if (DamageManager.deadEnemies == 22 && !WaveChangeMusic) {
+		} else if (DamageManager.deadEnemies == 22 && Wave5.activeSelf) {
 			iMove.isRunning = false;
 			Wave5.SetActive (false);
 			Boss.SetActive (true);

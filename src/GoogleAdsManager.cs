@@ -56,8 +56,8 @@ public class GoogleAdsManager : MonoBehaviour {
         else if (this != GoogleAdsManager_instance)
         {
             GameObject.Destroy(this.gameObject);
+            return;
         }
-        // These requests run even on a copy that was just destroyed.
         RequestInterstitial();
         RequestBanner();
     }
@@ -254,6 +254,7 @@ public class GoogleAdsManager : MonoBehaviour {
 	/// </summary>
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
+        this.interstitial.Destroy();
         RequestInterstitial();
 	}
 
@@ -262,10 +263,11 @@ public class GoogleAdsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// An interstitial shows once, so a fresh one is loaded when it closes.
+	/// An interstitial shows once, so it is destroyed and a fresh one is loaded when it closes.
 	/// </summary>
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
+		this.interstitial.Destroy();
 		RequestInterstitial();
 	}
 

@@ -63,8 +63,7 @@ public class MissionMenu : MonoBehaviour
         PauseMenuDialogue.SetActive(false);
         MissionMenuDialogue.SetActive(true);
         isPaused = false;
-        // Resuming sets iMove.pause to true, the same value clickPause sets.
-        iMove.pause = true;
+        iMove.pause = false;
     }
     /// <summary>
     /// Scene loads leave the time scale and audio pause as they are, so both are restored before

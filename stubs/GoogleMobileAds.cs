@@ -50,6 +50,7 @@ namespace GoogleMobileAds.Api {
 
     public class InterstitialAd : AdView {
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+        public void Destroy() { Console.WriteLine("[admob] interstitial destroyed " + adUnitId); }
     }
 
     public class NativeExpressAdView : AdView {

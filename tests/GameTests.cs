@@ -182,7 +182,11 @@ public class GameTests {
 		Wait (3);
 		Assert.False (Showing ("NewWave"));
 		Assert.Contains ("[sound] waveChanger", output.ToString ());
-		Kill (4);
+		// The last two of wave 2 fall in one frame.
+		Kill (2);
+		Host.Tap ("Shoot");
+		Host.Tap ("Shoot");
+		Host.Frame (frame);
 		Assert.Equal ("3 0/5", Shown ("WaveNumber") + " " + Shown ("EnemyNumber"));
 		Kill (5);
 		Assert.Equal ("4 0/5", Shown ("WaveNumber") + " " + Shown ("EnemyNumber"));
@@ -328,7 +332,7 @@ public class GameTests {
 		Escape ();
 		Assert.True (Showing ("PauseMenu"));
 		Tap ("Resume");
-		Assert.True (Showing ("HUD") && Time.timeScale == 1 && !AudioListener.pause);
+		Assert.True (Showing ("HUD") && Time.timeScale == 1 && !AudioListener.pause && !iMove.pause);
 		Escape ();
 		Assert.True (Showing ("PauseMenu"));
 		Tap ("Retry");
