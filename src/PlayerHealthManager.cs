@@ -81,7 +81,7 @@ public class PlayerHealthManager : MonoBehaviour {
             StartCoroutine(healthFilled());
             HealthBar.transform.localScale = new Vector3 (1f, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
             DeadEnemiesCounter.earnedcash -= 100;
-            cur_Health = 100.0f;
+            cur_Health = max_Health;
             AdConfirmationdialogue.SetActive(false);
              MissionDialogue.SetActive(true);
             UnityAdsManager.Instance.isVideoWatched = false;
