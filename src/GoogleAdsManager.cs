@@ -183,7 +183,7 @@ public class GoogleAdsManager : MonoBehaviour {
         // Called when an ad request has successfully loaded.
         this.nativeExpressAdView.OnAdLoaded += this.HandleNativeExpressAdLoaded;
         // Called when an ad request failed to load.
-        this.nativeExpressAdView.OnAdFailedToLoad += this.HandleNativeExpresseAdFailedToLoad;
+        this.nativeExpressAdView.OnAdFailedToLoad += this.HandleNativeExpressAdFailedToLoad;
         // HandleNativeExpressAdOpened is attached to OnAdLoaded as well.
         this.nativeExpressAdView.OnAdLoaded += this.HandleNativeExpressAdOpened;
         // Called when the user returned from the app after an ad click.
@@ -284,7 +284,7 @@ public class GoogleAdsManager : MonoBehaviour {
 		MonoBehaviour.print("HandleNativeExpressAdAdLoaded event received");
 	}
 
-	public void HandleNativeExpresseAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
+	public void HandleNativeExpressAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		MonoBehaviour.print(
 			"HandleNativeExpressAdFailedToReceiveAd event received with message: " + args.Message);
