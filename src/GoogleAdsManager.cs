@@ -340,11 +340,9 @@ public class GoogleAdsManager : MonoBehaviour {
 	/// </summary>
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
-		string type = args.Type;
-		double amount = args.Amount;
 		MonoBehaviour.print(
 			"HandleRewardBasedVideoRewarded event received for "
-						 + amount.ToString() + " " + type);
+						 + args.Amount + " " + args.Type);
 	}
 
 	public void HandleRewardBasedVideoLeftApplication(object sender, System.EventArgs args)
