@@ -38,7 +38,7 @@ public class StartMainMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // The displayed score is the saved cash total, re-read every frame.
-        score.text = "" + PlayerPrefs.GetInt("Cash").ToString();
+        score.text = PlayerPrefs.GetInt("Cash").ToString();
         if (MainMenuDialogue.activeSelf)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
